@@ -27,14 +27,12 @@ namespace Temperatura
                         try
                         {
                             wartosc = int.Parse(czesci[2]);
+                            listInt.Add(wartosc);
                         }
                         catch (FormatException e)
                         {
                             Console.WriteLine("Blad w linii .... : "+e.Message);
                         }
-                        // Runs even when parsing failed, so a bad value is stored as 0 and pulls
-                        // down the average and minimum.
-                        listInt.Add(wartosc);
                     }
                 }
             }
@@ -57,6 +55,7 @@ namespace Temperatura
             {
                 var wart = listInt[i];
                 if (wart < min) min = wart;
+                if (wart > max) max = wart;
                 // The alarm level is inclusive: a reading of exactly 90 counts.
                 if (wart >= 90) ileKritical++;
             }
@@ -70,7 +69,7 @@ namespace Temperatura
             Console.WriteLine("Kod \"Lambda\"");
             Console.WriteLine("Srednia: " + listInt.Average().ToString("N2"));
             Console.WriteLine("Minimum: " + listInt.Min());
-            Console.WriteLine("Maksimum: tu wyswietl maximum");
+            Console.WriteLine("Maksimum: " + listInt.Max());
             Console.WriteLine("Ilosc pomiarow powyzej temp. alarmowej: " + listInt.Count(x => x >= 90));
 
             var listTuple = new List<Tuple<DateTime, int>>();
@@ -88,9 +87,9 @@ namespace Temperatura
                         // Field 0 is the hour (0-23) and field 1 the minute (0-59); all readings
                         // get today's date, and a non-numeric field throws FormatException.
                         var dat = new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day, int.Parse(czesci[0]), int.Parse(czesci[1]), 0);
-                        // A failed parse leaves 0, matching the first loop.
-                        int.TryParse(czesci[2], out wartosc);
-                        listTuple.Add(Tuple.Create(dat, wartosc));
+                        // A reading is stored only when its value parses, matching the first loop.
+                        if (int.TryParse(czesci[2], out wartosc))
+                            listTuple.Add(Tuple.Create(dat, wartosc));
                     }
                 }
             }
@@ -103,10 +102,10 @@ namespace Temperatura
             // every element, so the cost is quadratic.
             var minInTuple = listTuple.FirstOrDefault(a => a.Item2 == listTuple.Min(x => x.Item2));
             Console.WriteLine("Minimum: " + minInTuple.Item2+", godz.: "+minInTuple.Item1.ToLongTimeString());
-            // "hh" is the 12-hour clock, so 14:05 prints as 02:05.
-            Console.WriteLine("Minimum: " + minInTuple.Item2 + ", godz.: " + minInTuple.Item1.ToString("yyyy-MM-dd hh:mm"));
-           
-            Console.WriteLine("Maksimum: tu wyswietl maximum analogicznie do minimum");
+            Console.WriteLine("Minimum: " + minInTuple.Item2 + ", godz.: " + minInTuple.Item1.ToString("yyyy-MM-dd HH:mm"));
+            var maxInTuple = listTuple.FirstOrDefault(a => a.Item2 == listTuple.Max(x => x.Item2));
+            Console.WriteLine("Maksimum: " + maxInTuple.Item2 + ", godz.: " + maxInTuple.Item1.ToLongTimeString());
+            Console.WriteLine("Maksimum: " + maxInTuple.Item2 + ", godz.: " + maxInTuple.Item1.ToString("yyyy-MM-dd HH:mm"));
             Console.WriteLine("Ilosc pomiarow powyzej temp. alarmowej: " + listInt.Count(x => x >= 90));
 
 
